@@ -16,7 +16,7 @@ public class PurchaseChecr : MonoBehaviour {
     /// Static so other screens can set the selected vehicle before this panel is enabled; every
     /// lookup here reads it.
     /// </summary>
-    public static string vname;
+    public static string vname = "C1";
     public static PurchaseChecr instance;
 
     static Dictionary<string, int> sk;

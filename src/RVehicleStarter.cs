@@ -3,8 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, presumably indexing
-/// vehicleprefabs.
+/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, indexing vehicleprefabs.
 /// </summary>
 public class RVehicleStarter : MonoBehaviour {
     public static RVehicleStarter obj;
@@ -56,6 +55,31 @@ public class RVehicleStarter : MonoBehaviour {
         // something disabled it meanwhile.
         Invoke("SetTrue", 2f);
         SetTrue();
+        ChooseVehicle(0);
+    }
+
+    public void OnNextClick() {
+        ChooseVehicle(1);
+    }
+
+    public void OnPreviousClick() {
+        ChooseVehicle(-1);
+    }
+
+    /// <summary>
+    /// Garage choice: steps PurchaseChecr.vname through the vehicles, shows only the chosen one and
+    /// refreshes its CarInfo.
+    /// </summary>
+    void ChooseVehicle(int step) {
+        int n = (vehvalues[PurchaseChecr.vname] + step + vehicleprefabs.Length) % vehicleprefabs.Length;
+        PurchaseChecr.vname = "C" + (n + 1);
+        for (int i = 0; i < vehicleprefabs.Length; i++) {
+            vehicleprefabs[i].SetActive(i == n);
+        }
+        CarInfo info = FindObjectOfType<CarInfo>();
+        if (info) {
+            info.CheckForSpecifications(PurchaseChecr.vname);
+        }
     }
 
     private void SetTrue() {

@@ -37,8 +37,7 @@ public class Timer : MonoBehaviour
             TimeCount -= Time.deltaTime;
         }
         float MinutesLeft = Mathf.Floor(TimeCount / 60);
-        // The "00" format rounds, so 59.6 seconds shows as 60 rather than 59.
-        float SecondsLeft = TimeCount % 60;
+        float SecondsLeft = Mathf.Floor(TimeCount % 60);
         TextTimer.text = MinutesLeft.ToString("00") + ":" + SecondsLeft.ToString("00");
 
     }
