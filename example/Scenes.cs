@@ -290,7 +290,7 @@ public static class Scenes
         trigger.gameObject.AddComponent<BoxCollider>();
         AIMove thief = Add<AIMove>("AIMove", task);
         thief.Points = Array("Points", task, 4).Select(p => p.transform).ToArray();
-        for (int i = 0; i < 4; i++) thief.Points[i].position = new Vector3(i == 1 || i == 2 ? 40 : 0, 0, i >= 2 ? 40 : 0);
+        for (int i = 0; i < 4; i++) thief.Points[i].position = new Vector3(i == 1 || i == 2 ? 10 : 0, 0, i >= 2 ? 10 : 0);
         ThiefCarBlast blast = Add<ThiefCarBlast>("ThiefCarBlast", thief.gameObject);
         blast.gameObject.AddComponent<BoxCollider>();
         blast.CarBlastParticle = Obj("CarBlastParticle", blast.gameObject, false);

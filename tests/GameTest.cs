@@ -44,6 +44,14 @@ public abstract class GameTest : IDisposable
         return output.ToString().Substring(from);
     }
 
+    /// <summary>Runs a call into the game and returns what it printed.</summary>
+    protected string Run(Action call)
+    {
+        int from = output.GetStringBuilder().Length;
+        call();
+        return output.ToString().Substring(from);
+    }
+
     /// <summary>The lines `show` prints.</summary>
     protected string[] Show() { return Run("show").Split(Environment.NewLine); }
 
