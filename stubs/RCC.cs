@@ -15,7 +15,7 @@ public class RCC_DashboardInputs : MonoBehaviour { }
 
 public class RCC_Camera : MonoBehaviour
 {
-    public enum CameraMode { TPS, FPS, WHEEL, FIXED }
+    public enum CameraMode { TPS, WHEEL }
     public static RCC_Camera obj;
     public CameraMode cameraMode = CameraMode.TPS;
 

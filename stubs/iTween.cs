@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeOutBack, easeOutBounce }
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, loop }
 
     string kind;
     Vector3 from, to, rest;

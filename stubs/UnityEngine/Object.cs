@@ -21,7 +21,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return other is Object o ? this == o : other is null && Dead(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object o) { Engine.toDestroy.Add(o); }
@@ -208,5 +207,5 @@ namespace UnityEngine
         public void Translate(Vector3 translation, Space relativeTo) { position += translation; }
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static void LogError(object message) { Console.WriteLine("[error] " + message); }
     }
 
-    public enum KeyCode { None, Delete, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+    public enum KeyCode { None, Delete, Z }
 
     public static class Input
     {
@@ -138,7 +138,6 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string text { get; } = "";
         public string error { get; }
-        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
