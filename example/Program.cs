@@ -79,7 +79,7 @@ public static class Game
         if (args.Length < 2) { Say("click takes OBJECT METHOD [ARG]"); return; }
         GameObject target = GameObject.Find(args[0]);
         if (target == null) { Say("no active object " + args[0]); return; }
-        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(mb => Engine.Method(mb.GetType(), args[1]) != null);
+        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(mb => Engine.Method(mb.GetType(), args[1])?.IsPublic == true);
         if (script == null) { Say(args[0] + " has no " + args[1]); return; }
         MethodInfo method = Engine.Method(script.GetType(), args[1]);
         ParameterInfo[] parameters = method.GetParameters();

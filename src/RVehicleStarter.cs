@@ -3,7 +3,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, indexing vehicleprefabs.
+/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, presumably indexing
+/// vehicleprefabs.
 /// </summary>
 public class RVehicleStarter : MonoBehaviour {
     public static RVehicleStarter obj;
