@@ -63,6 +63,7 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Console.SetOut(console);
+        if (Directory.Exists(data)) Directory.Delete(data, true);
         Assert.DoesNotContain("[exception]", output.ToString());
     }
 }

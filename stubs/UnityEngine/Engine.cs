@@ -33,7 +33,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears the clock, as a fresh start of the program.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) Kill(go);
+            foreach (GameObject go in objects.ToList()) Kill(go);
             objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); keys.Clear();
             Time.time = Time.timeSinceLevelLoad = 0; Time.timeScale = 1; frame = 0;
             activeScene = ""; sceneToLoad = null; QuitRequested = false;
