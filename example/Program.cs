@@ -79,6 +79,8 @@ public static class Game
         if (args.Length < 2) { Say("click takes OBJECT METHOD [ARG]"); return; }
         GameObject target = GameObject.Find(args[0]);
         if (target == null) { Say("no active object " + args[0]); return; }
+        if (target.GetComponent<AdsManager>() || target.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().BaseType.IsGenericType && mb.GetType().BaseType.GetGenericTypeDefinition() == typeof(ServiceStandIn<>)))
+        { Say(args[0] + " has no buttons: the game's scripts and the services' answers call it"); return; }
         MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(mb => Engine.Method(mb.GetType(), args[1])?.IsPublic == true);
         if (script == null) { Say(args[0] + " has no " + args[1]); return; }
         MethodInfo method = Engine.Method(script.GetType(), args[1]);

@@ -139,6 +139,7 @@ public class MenuTests : GameTest
         for (int pack = 1; pack <= 5; pack++)
             Assert.Contains(products[pack - 1] + " was not paid", Run("click ShopHandler PackClick " + pack));
         Assert.DoesNotContain("[billing]", Run("click ShopHandler PackClick 0"));
+        Assert.Contains("[start] AdsManager has no buttons", Run("click AdsManager PurchaseSuccess com.examplestudio.policechase.cash250000"));
         Assert.Contains("[toast] 1000 Cash Added Successfully", Run("click ShopHandler Watch"));
         Assert.Contains("MenuHandler/ShopHandler/TotalCash \"1000\"", Show());
     }
@@ -158,7 +159,11 @@ public class MenuTests : GameTest
         Assert.Equal(1000, PlayerPrefs.GetInt("CoinsHave"));
 
         Run("click MenuHandler OnRateClick", "click Rate NotNow");
-        Assert.Contains("MenuHandler/Share1 \"Share the game with your friends\"", Show());
+        Assert.Contains("MenuHandler/Share1/ShareTxt \"Share the game with your friends and earn a bonus!\"", Show());
+        Assert.Contains("[share]", Run("click Share1 OnShareClick"));
+        Assert.Equal(500, Cash);
+        Run("click MenuHandler OnRateClick", "click Rate NotNow", "click Share1 OnShareClose");
+        Assert.DoesNotContain("MenuHandler/Share1", Show());
         Run("click MenuHandler OnRateClick", "click Rate No");
         Assert.DoesNotContain("MenuHandler/Rate", Show());
     }
