@@ -80,7 +80,7 @@ namespace UnityEngine
         /// <summary>Where saved data lives; a folder under the user's local data unless set.</summary>
         public static string persistentDataPath
         {
-            get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d", identifier); }
+            get { return dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", identifier); }
             set { dataPath = value; }
         }
 
