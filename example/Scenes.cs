@@ -145,8 +145,11 @@ public static class Scenes
         menu.RateParent = rate.gameObject;
         rate.anims = new[] { Label("anims0", rate.gameObject, "Rate Us").gameObject, Label("anims1", rate.gameObject, "Do you like the game?").gameObject };
         rate.FinalRate = Label("FinalRate", rate.gameObject, "Please rate us 5 stars!").gameObject;
-        rate.Share1 = Label("Share1", m, "Share the game with your friends").gameObject;
-        rate.Share1.SetActive(false);
+        rate.Share1 = Obj("Share1", m, false);
+        RateNShare share = rate.Share1.AddComponent<RateNShare>();
+        share.RateObj = rate.gameObject;
+        share.ShareObj = rate.Share1;
+        share.ShareTxt = Label("ShareTxt", rate.Share1);
     }
 
     public static void Loading()
@@ -278,6 +281,8 @@ public static class Scenes
         player.music = Asset<AudioClip>("CityTraffic");
         player.ParallelClip1 = Asset<AudioClip>("Horn");
         player.ParallelClip2 = Asset<AudioClip>("Radio");
+        player.ParallelClip3 = Asset<AudioClip>("Siren");
+        player.ParallelClip4 = Asset<AudioClip>("Crash");
         Projectile projectile = Add<Projectile>("Projectile");
         projectile.explosionPrefab = Obj("explosionPrefab", projectile.gameObject, false);
     }

@@ -307,7 +307,8 @@ public class GamePlayTests : GameTest
         Assert.Contains("[gui] 31", screen);
         Assert.Contains("RPlayer (plays CityTraffic)", screen);
         Run("click RPlayer PlayClip1", "click RPlayer StopMusic");
-        Assert.Contains("RPlayer (plays Horn)", Show());
+        Run("click RPlayer PlayClip4");
+        Assert.Contains("RPlayer (plays Horn) (plays Crash)", Show());
         Run("click Projectile GetDirection 1,0,0", "wait 1");
         Assert.Equal(-10, GameObject.Find("Projectile").transform.position.x, 0);
 
