@@ -341,7 +341,7 @@ public class AdsManager : ReadXML
         currentRewardType = type;
         if (isUnityVideoOnTop)
         {
-            if ((type != RewardType.None && !UnityVideoHandler.Instance.ShowRewardedAd()) ||
+            if (type != RewardType.None ? !UnityVideoHandler.Instance.ShowRewardedAd() :
                 !UnityVideoHandler.Instance.ShowSkippableAd())
             {
                 if (!VungleAdsHandler.Instance.ShowRewardAd())

@@ -27,10 +27,10 @@ public class EnterStartStunts : MonoBehaviour {
 	{
 		startedstunts=true;
 		RCCSettings.autoReset=false;
-		dashboard.SetActive(false);
+		if (dashboard) dashboard.SetActive(false);
 	SSS.SetActive(false);
 		// Moves the dashboard far off screen as well as hiding it.
-		dashboard.transform.position=new Vector3(2000,0,0);
+		if (dashboard) dashboard.transform.position=new Vector3(2000,0,0);
 		Invoke("SwitchCam", 1f);
 	}
 	void SwitchCam()

@@ -62,6 +62,7 @@ public class AdsManagerTests : GameTest
         Assert.DoesNotContain("AdMob", offline);
         string online = Run("online", "click StoreHandler OnBackClick", "click MenuHandler OnShopClick", "click ShopHandler Watch");
         Assert.Contains("[ad] Unity rewarded video watched", online);
+        Assert.DoesNotContain("skippable", online);
         Assert.DoesNotContain("AdMob", online);
         Assert.Equal(2500, Cash);
     }

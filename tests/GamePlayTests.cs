@@ -297,6 +297,13 @@ public class GamePlayTests : GameTest
         Assert.Contains("[car] camera WHEEL", Run("wait 1"));
         Assert.DoesNotContain("[car] camera TPS", Run("wait 4.9"));
         Assert.Contains("[car] camera TPS", Run("wait 0.2"));
+
+        Restart();
+        ToGamePlay();
+        GameObject.Destroy(GameObject.FindObjectOfType<RCC_DashboardInputs>().gameObject);
+        Run("wait 0.1");
+        new GameObject("Ramp").AddComponent<EnterStartStunts>().gameObject.AddComponent<BoxCollider>();
+        Assert.Contains("[car] camera WHEEL", Run("wait 0.1", "enter Ramp", "wait 1"));
     }
 
     [Fact]
