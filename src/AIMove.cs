@@ -17,6 +17,11 @@ public class AIMove : MonoBehaviour
         Temp.transform.rotation = transform.rotation;
     }
 
+    void OnDestroy()
+    {
+        Destroy(Temp);
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -8,19 +8,19 @@ public class FPSDisplayScript : MonoBehaviour {
     public GUIStyle textStyle;
     // Use this for initialization
     void Start() {
-        timeA = Time.timeSinceLevelLoad;
-        // Survives scene loads, which is why it times frames with timeSinceLevelLoad.
+        timeA = Time.time;
+        // Survives scene loads, so it times frames with Time.time, which no load restarts.
         DontDestroyOnLoad(this);
     }
     void Update() {
         // Counts frames during each window of just over one second. The +1 adds the frame that
         // closes the window.
-        if (Time.timeSinceLevelLoad - timeA <= 1) {
+        if (Time.time - timeA <= 1) {
             fps++;
         }
         else {
             lastFPS = fps + 1;
-            timeA = Time.timeSinceLevelLoad;
+            timeA = Time.time;
             fps = 0;
         }
     }

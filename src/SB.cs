@@ -97,8 +97,9 @@ public class SB : MonoBehaviour
         {
             case 0:
 
-            // With no network the click is ignored entirely: no link, no flag and no cash.
-            if (Application.internetReachability != NetworkReachability.NotReachable)
+            // With no network, or once claimed, the click is ignored entirely: no link, no flag and
+            // no cash.
+            if (Application.internetReachability != NetworkReachability.NotReachable && PlayerPrefs.GetInt("Facebook") == 0)
             {
                 Application.OpenURL("https://www.facebook.com/examplestudio/");
                 // The flag is saved before the cash is added, so the reward cannot be claimed
@@ -112,7 +113,7 @@ public class SB : MonoBehaviour
                 break;
 
             case 1:
-                if (Application.internetReachability != NetworkReachability.NotReachable)
+                if (Application.internetReachability != NetworkReachability.NotReachable && PlayerPrefs.GetInt("Insta") == 0)
                 {
                     Application.OpenURL("https://www.instagram.com/examplestudio/");
                     PlayerPrefs.SetInt("Insta", 1);
@@ -122,7 +123,7 @@ public class SB : MonoBehaviour
 
                 break;
             case 2:
-                if (Application.internetReachability != NetworkReachability.NotReachable)
+                if (Application.internetReachability != NetworkReachability.NotReachable && PlayerPrefs.GetInt("Twitter") == 0)
                 {
                     Application.OpenURL("https://twitter.com/examplestudio");
                     PlayerPrefs.SetInt("Twitter", 1);
@@ -132,7 +133,7 @@ public class SB : MonoBehaviour
 
                 break;
             case 3:
-                if (Application.internetReachability != NetworkReachability.NotReachable)
+                if (Application.internetReachability != NetworkReachability.NotReachable && PlayerPrefs.GetInt("Youtube") == 0)
                 {
                     Application.OpenURL("https://www.youtube.com/c/ExampleStudio");
                     PlayerPrefs.SetInt("Youtube", 1);

@@ -4,9 +4,10 @@ public class ThiefCarBlast : MonoBehaviour {
     public GameObject CarBlastParticle;
     public GameObject CarBody;
     public Material NewMaterial;
+    public static bool Blasted;
 	// Use this for initialization
 	void Start () {
-		
+		Blasted = false;
 	}
 	
 	// Update is called once per frame
@@ -19,6 +20,7 @@ public class ThiefCarBlast : MonoBehaviour {
         // The root tag is checked so any child collider of the player vehicle counts.
         if (c.gameObject.transform.root.tag == ("Player"))
         {
+            Blasted = true;
             CarBlastParticle.SetActive(true);
             
             CarBody.GetComponent<MeshRenderer>().material = NewMaterial;

@@ -23,9 +23,9 @@ public class Timer : MonoBehaviour
         if (TimeCount <= 0 && Once)
         {
             Once = false;
-            // If the thief was caught, a success popup is already open and the failure popup is
-            // skipped.
-            if (!UiHandler.instance.MissionCompletePopUp.activeInHierarchy && !UiHandler.instance.DoubleRewardpopUp.activeInHierarchy)
+            // If the thief was caught, even with its success popup still to open, the failure popup
+            // is skipped.
+            if (!ThiefCarBlast.Blasted && !UiHandler.instance.MissionCompletePopUp.activeInHierarchy && !UiHandler.instance.DoubleRewardpopUp.activeInHierarchy)
             {
                 UiHandler.instance.ShowMissiomFailPopUp();
             }
@@ -34,7 +34,7 @@ public class Timer : MonoBehaviour
         }
         if (TimeCount > 0)
         {
-            TimeCount -= Time.deltaTime;
+            TimeCount = Mathf.Max(TimeCount - Time.deltaTime, 0);
         }
         float MinutesLeft = Mathf.Floor(TimeCount / 60);
         float SecondsLeft = Mathf.Floor(TimeCount % 60);

@@ -80,8 +80,9 @@ namespace UnityEngine
                 if (IsLive(mb)) Call(mb, "OnGUI");
 
             keys.Clear();
-            foreach (Object o in toDestroy.ToList()) Remove(o);
+            List<Object> dying = toDestroy.ToList();
             toDestroy.Clear();
+            foreach (Object o in dying) Remove(o);
             if (sceneToLoad != null) LoadNow();
         }
 
@@ -140,12 +141,12 @@ namespace UnityEngine
             else if (o is Component c && !c.destroyed)
             {
                 c.destroyed = true;
-                if (c is MonoBehaviour mb) Disable(mb);
+                if (c is MonoBehaviour mb) { Disable(mb); if (mb.awoken) Call(mb, "OnDestroy"); }
                 c.gameObject.components.Remove(c);
             }
         }
 
-        /// <summary>Marks an object and its children destroyed, then runs OnDisable where it was enabled.</summary>
+        /// <summary>Marks an object and its children destroyed, then runs OnDisable where it was enabled, and OnDestroy.</summary>
         static void Kill(GameObject go)
         {
             List<GameObject> all = new List<GameObject>();
@@ -153,7 +154,7 @@ namespace UnityEngine
             Collect(go);
             foreach (GameObject g in all) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             foreach (GameObject g in all)
-                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>()) Disable(mb);
+                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>()) { Disable(mb); if (mb.awoken) Call(mb, "OnDestroy"); }
         }
 
         static void Disable(MonoBehaviour mb)

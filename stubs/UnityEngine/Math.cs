@@ -99,6 +99,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) { return (float)Math.Floor(f); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public static class Random
