@@ -141,7 +141,7 @@ namespace UnityEngine
             else if (o is Component c && !c.destroyed)
             {
                 c.destroyed = true;
-                if (c is MonoBehaviour mb) { Disable(mb); if (mb.awoken) Call(mb, "OnDestroy"); }
+                if (c is MonoBehaviour mb) TearDown(mb);
                 c.gameObject.components.Remove(c);
             }
         }
@@ -154,14 +154,16 @@ namespace UnityEngine
             Collect(go);
             foreach (GameObject g in all) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             foreach (GameObject g in all)
-                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>()) { Disable(mb); if (mb.awoken) Call(mb, "OnDestroy"); }
+                foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>()) TearDown(mb);
         }
 
-        static void Disable(MonoBehaviour mb)
+        /// <summary>A destroyed script: OnDisable where it was enabled, its invokes and coroutines dropped, then OnDestroy.</summary>
+        static void TearDown(MonoBehaviour mb)
         {
             if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
             invokes.RemoveAll(i => i.owner == mb);
             coroutines.RemoveAll(c => c.owner == mb);
+            if (mb.awoken) Call(mb, "OnDestroy");
         }
 
         static void LoadNow()
