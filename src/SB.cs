@@ -21,19 +21,17 @@ public class SB : MonoBehaviour
         float  ShowTime = 0f;
         for (int i = 0; i < anims.Length; i++)
         {
-            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", (0.5), "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
             ShowTime += 0.1f;
         }
         TextUpdate();
         // Subscribed on enable and removed on disable so a hidden panel never receives cash
         // updates.
-        CostsManager._CoinHastoUpdate += new CostsManager.CoinHastoUpdate(TextUpdate);
+        CostsManager._CoinHastoUpdate += TextUpdate;
     }
     private void OnDisable()
     {
-        // Removing a new delegate for the same instance method unsubscribes the one added in
-        // OnEnable.
-        CostsManager._CoinHastoUpdate-= new CostsManager.CoinHastoUpdate(TextUpdate);
+        CostsManager._CoinHastoUpdate-= TextUpdate;
 
     }
     // Use this for initialization

@@ -35,18 +35,18 @@ public class SettingsHandler : MonoBehaviour
         for (int i = 0; i < anims.Length; i++)
         {
 
-            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", (0.5), "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
             ShowTime += 0.15f;
         }
         SettingsCashUpdate();
-        CostsManager._CoinHastoUpdate += new CostsManager.CoinHastoUpdate(SettingsCashUpdate);
+        CostsManager._CoinHastoUpdate += SettingsCashUpdate;
 
         PromoCheck();
 
     }
     private void OnDisable()
     {
-        CostsManager._CoinHastoUpdate -= new CostsManager.CoinHastoUpdate(SettingsCashUpdate);
+        CostsManager._CoinHastoUpdate -= SettingsCashUpdate;
 
 
     }

@@ -17,7 +17,7 @@ public class ShopHandler : MonoBehaviour {
         for (int i = 0; i < anims.Length; i++)
         {
 
-            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", (0.5), "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
             ShowTime += 0.15f;
         }
 
@@ -30,12 +30,12 @@ public class ShopHandler : MonoBehaviour {
         Packs[4].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[6].id.ToString(), "BUY");
 
 
-        CostsManager._CoinHastoUpdate += new CostsManager.CoinHastoUpdate(ShopCashUpdate);
+        CostsManager._CoinHastoUpdate += ShopCashUpdate;
     }
 
     private void OnDisable()
     {
-        CostsManager._CoinHastoUpdate -= new CostsManager.CoinHastoUpdate(ShopCashUpdate);
+        CostsManager._CoinHastoUpdate -= ShopCashUpdate;
     }
 
     public void ShopCashUpdate()

@@ -21,7 +21,7 @@ public class StoreHandler : MonoBehaviour {
         for (int i = 0; i < anims.Length; i++)
         {
 
-            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", (0.5), "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", ShowTime, "easeType", iTween.EaseType.easeOutBack));
             ShowTime += 0.15f;
         }
 
@@ -32,7 +32,7 @@ public class StoreHandler : MonoBehaviour {
        
 
 
-        CostsManager._CoinHastoUpdate += new CostsManager.CoinHastoUpdate(StoreCashUpdate);
+        CostsManager._CoinHastoUpdate += StoreCashUpdate;
 
         // Unlock-all is disabled once it is owned or a discounted purchase is flagged, so it can't
         // be bought twice.
@@ -58,7 +58,7 @@ public class StoreHandler : MonoBehaviour {
 
     private void OnDisable()
     {
-        CostsManager._CoinHastoUpdate -= new CostsManager.CoinHastoUpdate(StoreCashUpdate);
+        CostsManager._CoinHastoUpdate -= StoreCashUpdate;
     }
 
     public void OnFreeCashClick()

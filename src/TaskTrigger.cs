@@ -18,7 +18,7 @@ public class TaskTrigger : MonoBehaviour {
     /// </summary>
     private void OnTriggerEnter(Collider Co)
     {
-        if (Co.gameObject.tag == ("Player"))
+        if (Co.gameObject.tag == "Player")
         {
             
             MapCanvas.SetActive(true);
@@ -26,7 +26,7 @@ public class TaskTrigger : MonoBehaviour {
             Debug.LogError(TasksOn.TaskNum + "TaskNum");
             // The map follows the root of the hit object so it tracks the whole vehicle, not a
             // child collider.
-            MapCanvasController.Instance.playerTransform = Co.gameObject.transform.root.gameObject.transform;
+            MapCanvasController.Instance.playerTransform = Co.transform.root;
             // The trigger is turned off so re-entering cannot assign the task twice.
             gameObject.GetComponent<BoxCollider>().enabled = false;
             Invoke("TaskPopUpDelay", 1f);

@@ -18,7 +18,7 @@ public class ThiefCarBlast : MonoBehaviour {
     private void OnTriggerEnter(Collider c)
     {
         // The root tag is checked so any child collider of the player vehicle counts.
-        if (c.gameObject.transform.root.tag == ("Player"))
+        if (c.gameObject.transform.root.tag == "Player")
         {
             Blasted = true;
             CarBlastParticle.SetActive(true);

@@ -10,7 +10,7 @@ public class WelcomeBonus : MonoBehaviour
         float Delaytime = 0;
         for (int i = 0; i < anims.Length; i++)
         {
-            iTween.ScaleFrom(anims[i].gameObject, iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", Delaytime, "easeType", iTween.EaseType.easeOutBack));
+            iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", Delaytime, "easeType", iTween.EaseType.easeOutBack));
             Delaytime += 0.15f;
         }
         iTween.PunchScale(Claim, iTween.Hash("x", 0.1f, "y", 0.1f, "time", 1f, "looptype", iTween.LoopType.loop));
