@@ -102,8 +102,7 @@ public class CostsManager : MonoBehaviour {
     public static event CoinHastoUpdate _CoinHastoUpdate;
 
     public static int GetAvaliableCash() {
-        int i = PlayerPrefs.GetInt("PoliceCarImpoosibleAvaliableCash", 0);
-        return i;
+        return PlayerPrefs.GetInt("PoliceCarImpoosibleAvaliableCash", 0);
     }
     public static void AddCash(int TempCash) {
         int cas = GetAvaliableCash();
@@ -127,13 +126,12 @@ public class CostsManager : MonoBehaviour {
 
 
     /// <summary>
-    /// 返回 required video count to watch for specific vehicle
+    /// Returns the required video count to watch for specific vehicle
     /// </summary>
     /// <returns>The video count.</returns>
     /// <param name="VehName">Veh name.</param>
     public static int GetVideoCount(string VehName) {
-        int ActualCost = -1;
-        string[] temp = GetVlocks();
+        int ActualCount = -1;
 
         // Seeds the saved counts on first use, so the read below always finds an array.
         if (!PlayerPrefs.HasKey("VideoUnlockers"))
@@ -143,10 +141,10 @@ public class CostsManager : MonoBehaviour {
         int[] LastVideoCount = PlayerPrefsX.GetIntArray("VideoUnlockers");
         for (int i = 0; i < CarNames.Length; i++)
             if (VehName == CarNames[i]) {
-                ActualCost = LastVideoCount[i];
+                ActualCount = LastVideoCount[i];
                 break;
             }
-        return ActualCost;
+        return ActualCount;
     }
 
     /// <summary>
@@ -207,8 +205,7 @@ public class CostsManager : MonoBehaviour {
     }
     public static string[] GetVlocks() {
         // Always returns 50 slots, with empty strings filling the unused ones.
-        string[] Vlocks = PlayerPrefsX.GetStringArray("PoliceCarImpoosibleVehicleUnlocks", string.Empty, 50);
-        return Vlocks;
+        return PlayerPrefsX.GetStringArray("PoliceCarImpoosibleVehicleUnlocks", string.Empty, 50);
     }
 
 }

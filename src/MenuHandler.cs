@@ -63,10 +63,9 @@ public class MenuHandler : MonoBehaviour {
             SignIn.text = "Sign In";
         //----------- Paly Games Services Handling Complete
         AdsManager.Instance.SetStatus(ReachedPage.Menu, 0);
-        // Shows the daily bonus once DailyBonus.GetTimer reports 24 or more, the same threshold
-        // the hourss name points to.
-        double hourss = DailyBonus.GetTimer();
-        if (hourss >= 24)
+        // Shows the daily bonus once 24 hours or more have passed since the last claim.
+        double hours = DailyBonus.GetTimer();
+        if (hours >= 24)
         {
             DailyBonusObj.SetActive(true);
         }

@@ -3,8 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, presumably indexing
-/// vehicleprefabs.
+/// Maps vehicle names to indices, from "C1" as 0 up to "C31" as 30, indexing vehicleprefabs.
 /// </summary>
 public class RVehicleStarter : MonoBehaviour {
     public static RVehicleStarter obj;

@@ -11,8 +11,7 @@ public class TasksOn : MonoBehaviour
         // The int overload of Random.Range excludes the maximum, so TaskNum falls between 0 and
         // Length-1; an empty array throws on the next line.
         TaskNum = Random.Range(0, AllTasksInEachTheme.Length);
-        GameObject Tasks = AllTasksInEachTheme[TaskNum];
-        Tasks.SetActive(true);
+        AllTasksInEachTheme[TaskNum].SetActive(true);
     }
 
     // Update is called once per frame
