@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 and 27-31: AdsManager across the scenes.</summary>
+/// <summary>AdsManager across the scenes.</summary>
 public class AdsManagerTests : GameTest
 {
     [Fact]

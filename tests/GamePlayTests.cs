@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13-26: the GamePlay scene.</summary>
+/// <summary>The GamePlay scene.</summary>
 public class GamePlayTests : GameTest
 {
     const string Task = "AmbiColor/ThemTasks0/AllTasksInEachTheme";

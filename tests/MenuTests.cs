@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-12: the Menu scene.</summary>
+/// <summary>The Menu scene.</summary>
 public class MenuTests : GameTest
 {
     [Fact]
